@@ -62,10 +62,14 @@ public static class Scenes
 
     static void LevelSelection()
     {
+        var handler = Object("LevelSelectionHandler").AddComponent<LevelSelectionHandler>();
+        handler.LevelButtons = new LevelSelectionButton[TaskVehicles.Length];
         for (int i = 0; i < TaskVehicles.Length; i++)
         {
-            var button = AddButton("Level" + (i + 1), () => { });
-            button.AddComponent<LevelSelectionButton>().Lock = Object("Lock", button);
+            var level = i;
+            var button = AddButton("Level" + (i + 1), () => handler.LevelButtonPressed(level));
+            handler.LevelButtons[i] = button.AddComponent<LevelSelectionButton>();
+            handler.LevelButtons[i].Lock = Object("Lock", button);
         }
     }
 

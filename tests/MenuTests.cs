@@ -1,5 +1,6 @@
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class MenuTests
@@ -118,5 +119,38 @@ public class MenuTests
         Engine.Click("ShowInterstitial");
         Assert.Equal(1, Play.Count("Banner ad shown"));
         Assert.Equal(1, Play.Ads);
+    }
+
+    static bool Unlocked(string level) => GameObject.Find(level).GetComponent<Button>().interactable;
+
+    [Fact]
+    public void LevelSelectionLocksLevelsPastTheUnlockedOnesAndOpensAnUnlockedLevel()
+    {
+        Play.Open("Splash");
+        PlayerPrefs.DeleteAll();
+        Engine.Load("LevelSelection");
+        Engine.Run(0);
+        Assert.Equal(2, PlayerPrefs.GetInt("TotalLevels"));
+        Assert.True(Unlocked("Level1"));
+        Assert.False(Unlocked("Level2"));
+        Assert.Single(Engine.ActiveObjects, g => g.name == "Lock");
+        Engine.Click("Level2");
+        Engine.Run(0.1f);
+        Assert.Equal("LevelSelection", Engine.SceneName);
+        Engine.Click("Level1");
+        Engine.Run(0.1f);
+        Assert.Equal("Gameplay", Engine.SceneName);
+        Assert.Equal(0, PlayerPrefs.GetInt("SelectedLevel"));
+    }
+
+    [Fact]
+    public void BeatingTheHighestUnlockedLevelUnlocksTheNextButton()
+    {
+        Play.Open("Gameplay");
+        GameplayScreensHandler.ShowLevelCompleteScreen();
+        Engine.Click("CompleteHome");
+        Engine.Run(0.1f);
+        Assert.True(Unlocked("Level2"));
+        Assert.DoesNotContain(Engine.ActiveObjects, g => g.name == "Lock");
     }
 }
