@@ -86,11 +86,15 @@ public static class Scenes
 
         h.Vehicles = new[] { Object("RCF"), Vehicle("Excavator"), Vehicle("Truck"), Vehicle("LevelerRipper"), Vehicle("RockBreaker") };
         h.Levels = new LevelsDetails[TaskVehicles.Length];
+        h.MarkerPointsObj = new GameObject[TaskVehicles.Length];
         for (int i = 0; i < h.Levels.Length; i++)
         {
             var level = Object("Level" + (i + 1));
             var rock = Object("Rock", level);
             Object("RockArrow", rock, false);
+            h.MarkerPointsObj[i] = Object("MarkerPoints", level);
+            Object("MarkerPoint", h.MarkerPointsObj[i]);
+            Object("MarkerPoint", h.MarkerPointsObj[i]);
             h.Levels[i] = new LevelsDetails { LevelObj = level, TaskVehicles = TaskVehicles[i], ObjectiveText = Objectives[i], Rocks = new[] { rock } };
         }
         h.Levels[0].ParkingArea = Object("ParkingArea", h.Levels[0].LevelObj);

@@ -377,6 +377,20 @@ public class GameplayScreensHandler : MonoBehaviour
       
     }
 
+    /// <summary>
+    /// Counts one dropped marker; once every marker point of the selected level has one, the next
+    /// task starts.
+    /// </summary>
+    void TaskChecker()
+    {
+        countMarkers++;
+
+        if (countMarkers == MarkerPointsObj[PlayerPrefs.GetInt("SelectedLevel")].transform.childCount)
+        {
+            VehicleActivatorAndTask();
+        }
+    }
+
 
 
   

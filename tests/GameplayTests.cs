@@ -202,4 +202,21 @@ public class GameplayTests
         Engine.Run(0.2f);
         Assert.False(banner.GetBool("Movement"));
     }
+
+    [Fact]
+    public void DroppingAMarkerOnEveryPointStartsTheNextTask()
+    {
+        Play.Open("Gameplay");
+        GameplayScreensHandler.Pick = GameplayScreensHandler.Drop = false;
+        Engine.Click("Pick");
+        Assert.True(GameplayScreensHandler.Pick);
+        Engine.Click("Drop");
+        Assert.True(GameplayScreensHandler.Drop);
+        Engine.Run(1.6f);
+        Engine.Click("Drop");
+        Engine.Run(1.4f);
+        Assert.True(Controlled("Excavator"));
+        Engine.Run(0.2f);
+        Assert.True(Controlled("Truck"));
+    }
 }
