@@ -580,6 +580,10 @@ public class GameplayScreensHandler : MonoBehaviour
                 if (Vehicles[i].GetComponent("RCC_CarControllerV3"))
                 {
                     MainCamera.GetComponent<RCC_Camera>().SetPlayerCar(Vehicles[i]);
+                    // Takes the camera back from SmoothFollow, which a non-RCC task turns on, unless
+                    // the orbit camera of an open control panel has it.
+                    MainCamera.GetComponent<UnityStandardAssets.Utility.SmoothFollow>().enabled = false;
+                    MainCamera.GetComponent<RCC_Camera>().enabled = !MainCamera.GetComponent<DragMouseOrbit>().enabled;
 
                     MainCamera.GetComponent<DragMouseOrbit>().target = Vehicles[i].transform;
                     Vehicles[i].GetComponent<RCC_CarControllerV3>().canControl = true;
@@ -650,8 +654,7 @@ public class GameplayScreensHandler : MonoBehaviour
     {
         Debug.Log(PlayerPrefs.GetInt("Tasks"));
 
-        // Checked after the increment, so 0 never matches here and 1 means the first task has just
-        // started.
+        // Checked before the increment, so 0 is the first task and 1 the second.
         if (PlayerPrefs.GetInt("Tasks") == 0)
         {
             if (Levels[PlayerPrefs.GetInt("SelectedLevel")].ParkingArea != null)
@@ -667,7 +670,7 @@ public class GameplayScreensHandler : MonoBehaviour
                 {
                     if (Levels[PlayerPrefs.GetInt("SelectedLevel")].Rocks[i] != null)
                     {
-                        if (Levels[PlayerPrefs.GetInt("SelectedLevel")].Rocks[i].activeInHierarchy == false)
+                        if (Levels[PlayerPrefs.GetInt("SelectedLevel")].Rocks[i].activeInHierarchy == true)
                         {
                             Levels[PlayerPrefs.GetInt("SelectedLevel")].Rocks[i].transform.GetChild(0).gameObject.SetActive(true);
                         }

@@ -58,6 +58,13 @@ public class GoogleAdMobTest : MonoBehaviour
         interstitial.LoadAd(request);
     }
 
+    // The native ads outlive the scene unless destroyed with it.
+    void OnDestroy()
+    {
+        interstitial.Destroy();
+        bannerView.Destroy();
+    }
+
 
 
 

@@ -1,6 +1,6 @@
 // Stand-in for the Google Mobile Ads plug-in, an ad service that can't be reached here: loading
-// an ad marks it loaded and showing it prints it. An interstitial must be loaded again after each
-// show.
+// an ad marks it loaded and showing or destroying it prints it. An interstitial must be loaded
+// again after each show.
 using UnityEngine;
 
 namespace GoogleMobileAds.Api
@@ -39,6 +39,12 @@ namespace GoogleMobileAds.Api
                 Debug.Log("Interstitial ad shown: " + adUnitId);
             }
         }
+
+        public void Destroy()
+        {
+            loaded = false;
+            Debug.Log("Interstitial ad destroyed: " + adUnitId);
+        }
     }
 
     public class BannerView
@@ -56,6 +62,12 @@ namespace GoogleMobileAds.Api
             {
                 Debug.Log("Banner ad shown: " + adUnitId);
             }
+        }
+
+        public void Destroy()
+        {
+            loaded = false;
+            Debug.Log("Banner ad destroyed: " + adUnitId);
         }
     }
 }

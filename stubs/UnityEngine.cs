@@ -393,8 +393,16 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>
+        /// OnDestroy for the behaviours that have had Awake, as Unity calls it when an object or its
+        /// scene goes.
+        /// </summary>
         internal static void Remove(GameObject g)
         {
+            foreach (var b in g.components.OfType<MonoBehaviour>().Where(b => b.awoken && !b.destroyed))
+            {
+                Send(b, "OnDestroy");
+            }
             g.destroyed = true;
             objects.Remove(g);
             g.components.ForEach(c => c.destroyed = true);

@@ -34,6 +34,7 @@ public class GameplayTests
         Assert.Equal(0, PlayerPrefs.GetInt("MarkerSet"));
         Assert.Equal(1, PlayerPrefs.GetInt("Tasks"));
         AssertCurrent("LevelerRipper", "LevelerRipping", Handler.Levels[1].ObjectiveText[0]);
+        Assert.True(Play.Shown("RockArrow"));
     }
 
     [Fact]
@@ -47,6 +48,20 @@ public class GameplayTests
         Assert.False(Handler.RandomCardScreen.activeSelf);
         Engine.Run(0.2f);
         Assert.True(Handler.RandomCardScreen.activeSelf);
+    }
+
+    [Fact]
+    public void AfterTheCharactersTaskTheCarCameraFollowsTheNextVehicle()
+    {
+        Play.Open("Gameplay");
+        Handler.Levels[0].TaskVehicles = new[] { "RCF", "Truck" };
+        PlayerPrefs.SetInt("Tasks", 0);
+        Handler.VehicleActivatorAndTask();
+        Assert.True(Handler.MainCamera.GetComponent<SmoothFollow>().enabled);
+        Handler.VehicleActivatorAndTask();
+        AssertCurrent("Truck", "TruckBack", Handler.Levels[0].ObjectiveText[1]);
+        Assert.True(Handler.MainCamera.GetComponent<RCC_Camera>().enabled);
+        Assert.False(Handler.MainCamera.GetComponent<SmoothFollow>().enabled);
     }
 
     [Theory]

@@ -119,6 +119,9 @@ public class MenuTests
         Engine.Click("ShowInterstitial");
         Assert.Equal(1, Play.Count("Banner ad shown"));
         Assert.Equal(1, Play.Ads);
+        Engine.Load("AdsTestScene");
+        Assert.Equal(1, Play.Count("Banner ad destroyed"));
+        Assert.Equal(1, Play.Count("Interstitial ad destroyed"));
     }
 
     static bool Unlocked(string level) => GameObject.Find(level).GetComponent<Button>().interactable;
