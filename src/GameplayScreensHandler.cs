@@ -661,7 +661,7 @@ public class GameplayScreensHandler : MonoBehaviour
             {
                 if (Levels[PlayerPrefs.GetInt("SelectedLevel")].ParkingArea.activeInHierarchy == true)
                 {
-                    Levels[PlayerPrefs.GetInt("SelectedLevel")].ParkingArea.transform.GetChild(0).gameObject.SetActive(true); ;
+                    Levels[PlayerPrefs.GetInt("SelectedLevel")].ParkingArea.transform.GetChild(0).gameObject.SetActive(true);
                 }
             }
             else
